@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a live enemy.
+/// </summary>
+public class EnemyController : MonoBehaviour {
+}

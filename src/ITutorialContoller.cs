@@ -1,0 +1,6 @@
+/// <summary>
+/// The tutorial of a mission scene, started by WorldManager.
+/// </summary>
+public interface ITutorialContoller {
+	void Init();
+}

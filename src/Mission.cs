@@ -1,0 +1,4 @@
+/// <summary>
+/// Kinds of mission.
+/// </summary>
+public enum Mission { DestroyTargets }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the zone of a mission.
+/// </summary>
+public class MissionAreaCollider : MonoBehaviour {
+}

@@ -1,0 +1,1 @@
+public enum MissionResult { Ongoing, Complete, Fail }
