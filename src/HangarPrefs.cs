@@ -37,13 +37,10 @@ public class HangarPrefs {
         return items[i].name;
     }
 
-	/// <summary>
-	/// Ignores the level and returns the first entry for the stat, so the result is always the
-	/// level-0 price.
-	/// </summary>
 	public static int GetPrice(PlayerInfo.Param param) {
+        int level = GetProgress(param);
         for (int i = 0; i < items.Length; i++) {
-            if (param == items[i].currentPref) { 
+            if (param == items[i].currentPref && level == items[i].level) { 
                 return items[i].price;
             }
         }

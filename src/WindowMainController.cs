@@ -150,8 +150,8 @@ public class WindowMainController : IWindow
                     }
                     else if(PlayerInfo.Get(PlayerInfo.Param.CurrentFuel) < HangarPrefs.GetValue(PlayerInfo.Param.Fuel))
                     {
-                        PlayerPrefs.SetString("fuel_date", System.DateTime.Now.ToBinary().ToString());
-                        // The saved time is reset to now, so the leftover seconds are taken off
+                        PlayerPrefs.SetString("fuel_date", System.DateTime.Now.AddSeconds(-restSec).ToBinary().ToString());
+                        // The saved time is set back by the leftover seconds, which are taken off
                         // the next countdown; example: 100 s left over gives 200 s on the timer.
                         timer = timerSec - restSec;
                         FuelTime.enabled = true;
