@@ -17,7 +17,13 @@ public static class Host {
         Start(args.Length > 0 ? args[0] : "Main");
         Console.WriteLine("commands: wait SECONDS, click NAME, call Type.Method, show");
         string line;
-        while ((line = Console.ReadLine()) != null) Console.Write(Command(line));
+        while ((line = Console.ReadLine()) != null) {
+            try {
+                Console.Write(Command(line));
+            } catch (Exception e) {
+                Console.WriteLine(e);
+            }
+        }
     }
 
     /// <summary>Loads the scene and runs its first frame.</summary>
@@ -31,34 +37,34 @@ public static class Host {
 
     public static string Command(string line) {
         string[] words = line.Trim().Split(' ');
-        try {
-            switch (words[0]) {
-                case "wait":
-                    for (float t = 0; t < float.Parse(words[1]); t += Step) Engine.Frame(Step);
-                    return "";
-                case "click":
-                    Objects(false).First(o => o.name == words[1]).GetComponentInChildren<Button>().onClick.Invoke();
-                    break;
-                case "call":
-                    string[] call = words[1].Split('.');
-                    Engine.Call(Engine.Roots().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)).First(c => c.GetType().Name == call[0]), call[1]);
-                    break;
-                case "show":
-                    StringBuilder shown = new StringBuilder();
-                    foreach (GameObject root in Engine.Roots()) Show(root.transform, "", shown);
-                    return shown.ToString();
-                default:
-                    return "commands: wait SECONDS, click NAME, call Type.Method, show\n";
-            }
-        } catch (InvalidOperationException) {
-            return "not found: " + words[1] + "\n";
+        switch (words[0]) {
+            case "wait":
+                for (float t = 0; t < float.Parse(words[1]); t += Step) Engine.Frame(Step);
+                return "";
+            case "click":
+                Button button = Objects().FirstOrDefault(o => o.name == words[1])?.GetComponentInChildren<Button>();
+                if (button == null) return "no button: " + words[1] + "\n";
+                button.onClick.Invoke();
+                break;
+            case "call":
+                string[] call = words[1].Split('.');
+                MonoBehaviour target = Engine.Roots().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)).FirstOrDefault(c => c.GetType().Name == call[0]);
+                if (target == null) return "not in the scene: " + call[0] + "\n";
+                Engine.Call(target, call[1]);
+                break;
+            case "show":
+                StringBuilder shown = new StringBuilder();
+                foreach (GameObject root in Engine.Roots()) Show(root.transform, "", shown);
+                return shown.ToString();
+            default:
+                return "commands: wait SECONDS, click NAME, call Type.Method, show\n";
         }
         Engine.Frame(Step);
         return "";
     }
 
-    static IEnumerable<GameObject> Objects(bool includeInactive) {
-        return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(includeInactive)).Select(t => t.gameObject);
+    static IEnumerable<GameObject> Objects() {
+        return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
     }
 
     static void Show(Transform t, string indent, StringBuilder shown) {
