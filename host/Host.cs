@@ -87,6 +87,7 @@ public static class Host {
         main.GeneralText.AddComponent<AutoText>();
         main.ButtonNext.AddComponent<Image>();
         main.ButtonNext.name = "button_next";
+        main.FloatWindow.SetActive(false);
         new GameObject("main_img").transform.SetParent(main.transform);
         new GameObject("main_left_bottom").transform.SetParent(main.transform);
         StageWeaponController weapons = Make<StageWeaponController>("weapon_stage", main.gameObject);
