@@ -16,8 +16,7 @@ public class AudioSource : Behaviour {
     public AudioClip clip;
     public bool loop;
     public float volume = 1;
-    public bool isPlaying;
-    public void Play() { isPlaying = true; }
+    public void Play() { }
 }
 
 public class CanvasGroup : Component {

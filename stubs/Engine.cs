@@ -142,7 +142,7 @@ public static class Engine {
             t.time -= Time.deltaTime;
             if (t.time > 0.0001f) continue;
             timers.Remove(t);
-            if (t.owner is null || t.owner != null) t.action();
+            if (t.owner is null || !t.owner.destroyed) t.action();
         }
         while (destroyQueue.Count > 0) {
             Object o = destroyQueue[0];
