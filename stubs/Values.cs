@@ -17,7 +17,6 @@ public struct Vector3 {
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
     public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
     public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-    public static Vector3 up { get { return new Vector3(0, 1, 0); } }
     public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
     public Vector3 normalized { get { return magnitude > 0 ? this / magnitude : zero; } }
     public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
