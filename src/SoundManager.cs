@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Dordevel {
 
 /// <summary>
-/// Plays Resources/Sounds/&lt;name&gt; on an AudioSource; looped sounds are music. The music and
+/// Plays Resources/Sounds/&lt;name&gt; on its own AudioSource; looped sounds are music. The music and
 /// sound levels are kept in PlayerPrefs and applied to what plays.
 /// </summary>
 public class SoundManager {
@@ -25,12 +25,16 @@ public class SoundManager {
 			Object.DontDestroyOnLoad(player);
 			sources.Clear();
 		}
-		AudioSource source = player.AddComponent<AudioSource>();
-		source.clip = Resources.Load<AudioClip>("Sounds/" + name);
+		AudioClip clip = Resources.Load<AudioClip>("Sounds/" + name);
+		AudioSource source = sources.Find(s => s.clip == clip);
+		if (source == null) {
+			source = player.AddComponent<AudioSource>();
+			source.clip = clip;
+			sources.Add(source);
+		}
 		source.loop = loop;
 		source.volume = level;
 		source.Play();
-		sources.Add(source);
 	}
 
 	public static float GetMusicLevel() {
