@@ -81,9 +81,9 @@ public class TutorController : MonoBehaviour
 
     public void Close(bool skip = false)
     {
-        // Each object returns to its old parent and sibling slot; an object restored earlier can
-        // shift the indexes of later ones in the same parent.
-        for(int i = 0; i < rectObjects.Count; i++)
+        // Each object returns to its old parent and sibling slot, the last lifted first, so each
+        // parent holds the same children as when that object's index was saved.
+        for(int i = rectObjects.Count - 1; i >= 0; i--)
         {
             rectObjects[i].transform.SetParent(parents[i]);
             rectObjects[i].SetSiblingIndex(indexes[i]);

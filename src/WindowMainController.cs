@@ -142,10 +142,12 @@ public class WindowMainController : IWindow
                 {
                     PlayerInfo.Add(PlayerInfo.Param.CurrentFuel, secAfter);
 
-                    // Fuel is capped at the hangar maximum and the countdown is hidden once full.
-                    if(PlayerInfo.Get(PlayerInfo.Param.CurrentFuel) > HangarPrefs.GetValue(PlayerInfo.Param.Fuel))
+                    // Fuel is capped at the hangar maximum; once full the countdown is hidden and its
+                    // saved time cleared, so time spent full is not counted when fuel is spent.
+                    if(PlayerInfo.Get(PlayerInfo.Param.CurrentFuel) >= HangarPrefs.GetValue(PlayerInfo.Param.Fuel))
                     {
                         PlayerInfo.Set(PlayerInfo.Param.CurrentFuel, HangarPrefs.GetValue(PlayerInfo.Param.Fuel));
+                        PlayerPrefs.SetString("fuel_date", string.Empty);
                         FuelTime.enabled = false;
                     }
                     else if(PlayerInfo.Get(PlayerInfo.Param.CurrentFuel) < HangarPrefs.GetValue(PlayerInfo.Param.Fuel))

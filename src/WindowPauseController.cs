@@ -8,8 +8,8 @@ public class WindowPauseController : MonoBehaviour
 {
 
     /// <summary>
-    /// Static so the close callback survives between Show calls and can be used by the static
-    /// HideInstance.
+    /// Static so the close callback stored by Show can be used by the static HideInstance, which
+    /// clears it once invoked.
     /// </summary>
     static Action onClose;
     static WindowPauseController instance = null;
@@ -26,7 +26,7 @@ public class WindowPauseController : MonoBehaviour
     private void Awake()
     {
         GeneratePause();
-        // Hide also plays the click sound and invokes any stored onClose.
+        // Hide also plays the click sound and invokes any onClose still stored.
         Hide();
     }
 
@@ -71,6 +71,7 @@ public class WindowPauseController : MonoBehaviour
         Dordevel.SoundManager.Play("click");
         if (onClose != null)
             onClose.Invoke();
+        onClose = null;
 
         if (instance != null)
             instance.gameObject.SetActive(false);
@@ -92,8 +93,9 @@ public class WindowPauseController : MonoBehaviour
     {
         if (onClose != null)
             onClose.Invoke();
+        // Cleared so that Hide does not invoke it a second time.
+        onClose = null;
 
-        // onClose has already run once here, and Hide invokes it again through HideInstance.
         Hide();
         Dordevel.SoundManager.Play("click");
 
@@ -120,6 +122,7 @@ public class WindowPauseController : MonoBehaviour
     {
         if (onClose != null)
             onClose.Invoke();
+        onClose = null;
 
         Hide();
         Dordevel.SoundManager.Play("click");

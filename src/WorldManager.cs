@@ -169,6 +169,7 @@ public class WorldManager : BaseManager {
 			StartCoroutine("CheckMission");
 		} else {
 			GoToScene(Constants.Window.Main, Constants.Stage.Mission);
+			return;
 		}
 		// Reads missionController without a null check, so it has to be assigned on every path
 		// that reaches this line.

@@ -67,6 +67,13 @@ public class HangarTests {
         Host.Command("wait 1.2");
         Assert.Equal("43", Scene.Text("Fuel"));
 
+        // Refilled to the top, the countdown's time is dropped: time spent full is not counted.
+        PlayerPrefs.SetString("fuel_date", DateTime.Now.AddSeconds(-3000).ToBinary().ToString());
+        Host.Command("call WindowMainController.Show");
+        PlayerInfo.Set(PlayerInfo.Param.CurrentFuel, 40);
+        Host.Command("call WindowMainController.Show");
+        Assert.Equal("40", Scene.Text("Fuel"));
+
         Host.Command("call WindowMainController.ShowFloatWindow");
         Assert.True(Scene.Find("FloatWindow").activeSelf);
         Host.Command("wait 2.1");

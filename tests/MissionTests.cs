@@ -172,14 +172,26 @@ public class MissionTests {
         Host.Command("call FightUI.Pause");
         Assert.Equal(0.25f, pause.music.value);
 
+        int closed = 0;
+        WindowPauseController.Show(() => closed++);
         WorldManager first = WorldManager.instance;
         Host.Command("call WindowPauseController.RestoreRestart");
         Host.Command("wait 0.04");
         Assert.True(first == null && WorldManager.IsReady());
+        Assert.Equal(1, closed);
+
+        // A popup closed before a reload leaves the new scene's popup no callback to run.
+        Host.Command("call FightUI.Pause");
+        Host.Command("call WindowPauseController.Hide");
+        WorldManager.instance.RestoreRestart();
+        Host.Command("wait 0.04");
+        Host.Command("call FightUI.Pause");
+        Assert.Equal(0, Time.timeScale);
 
         PlayerInfo.SetWeaponAmmo(Constants.Weapons.Bomb, 3);
-        Host.Command("call FightUI.Pause");
+        WindowPauseController.Show(() => closed++);
         Host.Command("call WindowPauseController.GoHangar");
+        Assert.Equal(2, closed);
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.Equal(Constants.Stage.Hangar, Constants.currentStage);
         Assert.Equal(0, PlayerInfo.GetWeaponAmmo(Constants.Weapons.Bomb));
