@@ -139,7 +139,7 @@ public class StageWeaponController : IWindow
             }
 
             GameObject WeaponNew =
-              Instantiate(WeaponObject, WeaponObject.transform.position, WeaponObject.transform.rotation) as GameObject;
+              Instantiate(WeaponObject, WeaponObject.transform.position, WeaponObject.transform.rotation);
             
             WeaponNew.transform.SetParent(WeaponInner.transform);
             WeaponNew.transform.localScale = new Vector3(1, 1, 1);
