@@ -86,8 +86,8 @@ public class WorldManager : BaseManager {
 		// Fuel is charged only for scenes past index 5 and never drives it below zero; with 3 fuel
 		// left and fuelToStart 10, only 3 is taken.
 		if(Constants.currentScene > 5) {
-			float money = Mathf.Min(Constants.fuelToStart, PlayerInfo.Get(PlayerInfo.Param.CurrentFuel));
-			PlayerInfo.Add(PlayerInfo.Param.CurrentFuel, -money);
+			float fuel = Mathf.Min(Constants.fuelToStart, PlayerInfo.Get(PlayerInfo.Param.CurrentFuel));
+			PlayerInfo.Add(PlayerInfo.Param.CurrentFuel, -fuel);
 		}
 
 		Dordevel.Advertisement.Analytics.Init();
@@ -249,8 +249,7 @@ public class WorldManager : BaseManager {
 	/// restart if one is ready.
 	/// </summary>
 	public void RestoreRestart() {
-        bool fuel = true;
-        fuel = PlayerInfo.Get(PlayerInfo.Param.CurrentFuel) >= Constants.fuelToStart;
+        bool fuel = PlayerInfo.Get(PlayerInfo.Param.CurrentFuel) >= Constants.fuelToStart;
 
         // Early scenes never charge fuel, so a restart there never needs it.
         if (Constants.currentScene <= 5) fuel = true;
