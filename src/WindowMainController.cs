@@ -130,7 +130,7 @@ public class WindowMainController : IWindow
                 System.DateTime oldDate = System.DateTime.FromBinary(lastTime);
                 // Whole refill periods since the saved time; example: 700 s elapsed gives 2 units
                 // with 100 s left over.
-                int secAfter = (int)System.DateTime.Now.Subtract(oldDate).TotalSeconds / timerSec;
+                int refills = (int)System.DateTime.Now.Subtract(oldDate).TotalSeconds / timerSec;
                 int restSec = (int)System.DateTime.Now.Subtract(oldDate).TotalSeconds % timerSec;
 
                 float value = PlayerInfo.Get(PlayerInfo.Param.CurrentFuel);
@@ -140,7 +140,7 @@ public class WindowMainController : IWindow
                 }
                 else if(value < HangarPrefs.GetValue(PlayerInfo.Param.Fuel))
                 {
-                    PlayerInfo.Add(PlayerInfo.Param.CurrentFuel, secAfter);
+                    PlayerInfo.Add(PlayerInfo.Param.CurrentFuel, refills);
 
                     // Fuel is capped at the hangar maximum; once full the countdown is hidden and its
                     // saved time cleared, so time spent full is not counted when fuel is spent.
