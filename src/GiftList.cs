@@ -50,9 +50,9 @@ public class GiftList {
 	/// Callback of a gift.
 	/// </summary>
 	/// <returns>The callback.</returns>
-	/// <param name="id">The index.</param>
-	public static Action GetCallback(int id) {
-        return items[id].callback;
+	/// <param name="i">The index.</param>
+	public static Action GetCallback(int i) {
+        return items[i].callback;
     }
 
 	/// <summary>
