@@ -71,10 +71,9 @@ public class TutorController : MonoBehaviour
             parent = viewForAction.parent;
             parents.Add(parent);
 
-            Transform tutorParent = gameObject.transform;
             // Moving the target under the tutorial object and last in order draws it above the
             // backdrop.
-            viewForAction.transform.SetParent(tutorParent);
+            viewForAction.transform.SetParent(gameObject.transform);
             viewForAction.SetAsLastSibling();
         }
     }
